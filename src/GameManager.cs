@@ -349,14 +349,8 @@ public class GameManager : MonoBehaviour
 		PlayerPrefs.SetInt("PDummyCounter",(PlayerPrefs.GetInt("PDummyCounter")+1) );
 		
 		LevelCompleted = true; 
-		// Unlocks the next level only on a first clear of the highest unlocked level, capped at
-		// level 11.
-		if ( CurrentLevel == PlayerPrefs.GetInt("UnlockedLevels") && CurrentLevel < 11 )
-			PlayerPrefs.SetInt("UnlockedLevels",CurrentLevel+1);
-		
-		// After the unlock step, UnlockedLevels exceeds CurrentLevel for every level below 11, so
-		// those levels pay half. Level 3 with a 500 bonus pays (8000+500)/2 = 4250. Integer
-		// division drops halves, so a 301 bonus shows as 150.
+		// A replayed level, one below UnlockedLevels, pays half. Level 3 with a 500 bonus pays
+		// (8000+500)/2 = 4250. Integer division drops halves, so a 301 bonus shows as 150.
 		if ( PlayerPrefs.GetInt("UnlockedLevels") > CurrentLevel)
 		{
 			PlayerPrefs.SetInt( "TotalMoney",PlayerPrefs.GetInt("TotalMoney") + ( LevelReward[CurrentLevel-1] + HeadshotBonus )/2);
@@ -372,6 +366,12 @@ public class GameManager : MonoBehaviour
 			TotalReward.text = "   " + ( LevelReward[CurrentLevel-1]+HeadshotBonus) ;
 			
 		}
+		// Unlocks the next level only on a first clear of the highest unlocked level, capped at
+		// level 11.
+		if ( CurrentLevel == PlayerPrefs.GetInt("UnlockedLevels") && CurrentLevel < 11 )
+			PlayerPrefs.SetInt("UnlockedLevels",CurrentLevel+1);
+		checkAch();
+		
 		Debug.Log("TotalMoney"+PlayerPrefs.GetInt( "TotalMoney"));
 		
 		PlayGameServices.submitScore(GSConfig.LB_1, PlayerPrefs.GetInt( "TotalMoney") + LevelReward[CurrentLevel-1] + HeadshotBonus);
@@ -403,6 +403,7 @@ public class GameManager : MonoBehaviour
 	}
 	
 	void checkAch(){
+		GSConfig.checkAchievments();
 	}
 	
 		

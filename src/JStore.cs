@@ -41,6 +41,15 @@ public class JStore : MonoBehaviour {
 		onTimeclick = false;
 	}
 	
+	// Unsubscribes as the scene goes, or a later visit to the store would credit a pack twice.
+	void OnDisable()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.purchaseFailedEvent -= purchaseFailedEvent;
+		GoogleIABManager.queryInventorySucceededEvent -= queryInventorySucceededEvent;
+		GoogleIABManager.queryInventoryFailedEvent -= queryInventoryFailedEvent;
+	}
+	
 	void checkLocks()
 	{
 		if(PlayerPrefs.GetString(gameConfigs.NoAdsDone)=="true")

@@ -19,6 +19,8 @@ public class MainMenu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (Input.GetMouseButtonDown(0)){
+			GUIElement clicked = Camera.main.GetComponent<GUILayer>().HitTest(Input.mousePosition);
+			ClickEventManager.CheckGUIClick(clicked != null ? clicked.name : null);
 		}
 		
 	}
