@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Prime31;
 using UnityEngine;
 using Xunit;
@@ -159,6 +160,8 @@ public class JobTests : Session
 		GoogleIABManager.purchaseSucceeded(new GooglePurchase { productId = "com.integer.snipershooter3d.noads" });
 		Assert.Equal("true", PlayerPrefs.GetString(gameConfigs.NoAdsDone));
 		Assert.Equal("btn1: inactive", Show("btn1"));
+		GoogleIABManager.queryInventorySucceeded(new List<GooglePurchase> { new GooglePurchase { productId = "com.integer.snipershooter3d.megapack" } }, new List<GoogleSkuInfo>());
+		Assert.Equal(90000, Pref("TotalMoney"));
 	}
 
 	[Fact]
