@@ -174,7 +174,6 @@ namespace UnityEngine
 		public GameObject gameObject;
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
-		public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 
 		public T GetComponent<T>() where T : Component
 		{
