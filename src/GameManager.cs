@@ -374,7 +374,7 @@ public class GameManager : MonoBehaviour
 		
 		Debug.Log("TotalMoney"+PlayerPrefs.GetInt( "TotalMoney"));
 		
-		PlayGameServices.submitScore(GSConfig.LB_1, PlayerPrefs.GetInt( "TotalMoney") + LevelReward[CurrentLevel-1] + HeadshotBonus);
+		PlayGameServices.submitScore(GSConfig.LB_1, PlayerPrefs.GetInt( "TotalMoney"));
 		
 		
 		Money.gameObject.SetActive(true);

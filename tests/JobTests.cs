@@ -91,7 +91,7 @@ public class JobTests : Session
 		Do("tap MC-Next");
 		Assert.Equal("UpgradeWeapon", Scene);
 		Assert.Contains("leaderboard LEADERBOARD_ID_1: ", Do("tap HOME", "tap SETTINGS", "tap Lboard", "tap Lboard"));
-		Assert.Contains(" 25000", Do("tap Lboard"));
+		Assert.Contains(" 12500", Do("tap Lboard"));
 	}
 
 	[Fact]
