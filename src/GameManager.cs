@@ -130,17 +130,17 @@ public class GameManager : MonoBehaviour
 		Bonus = GameObject.Find("RewardBonus").guiText;
 		TotalReward = GameObject.Find("TotalBonus").guiText;
 		
-		 GuiTextureSizer(Task, 1280f, 800f);
+		 GuiTextureSizer(Task, buildTexPageWidth, buildTexPageHeight);
 		 GuiTextureSizer(StartGame, 510f, 110f );
 		 GuiTextureSizer(TargetPic, 332f , 353f );
 		 GuiTextureSizer(PauseBtn, 80 ,76 );
 		 // LevelCompledScreen and LevelFailedScreen are never looked up here, so they must be
 		 // assigned in the Inspector before Start.
-		 GuiTextureSizer(LevelCompledScreen, 1280f, 800f);
+		 GuiTextureSizer(LevelCompledScreen, buildTexPageWidth, buildTexPageHeight);
 		 GuiTextureSizer(MCNext,236f ,84f );
 		 GuiTextureSizer(MissionCompletedBoard,560f,440f );
 		 GuiTextureSizer(missionFailBoard,556f ,440f );
-		 GuiTextureSizer(LevelFailedScreen, 1280f, 800f);
+		 GuiTextureSizer(LevelFailedScreen, buildTexPageWidth, buildTexPageHeight);
 		 GuiTextureSizer(MFRetry, 232f ,76 );
 		 GuiTextureSizer(MissionBase1,668, 92);
 		 GuiTextureSizer(MissionBase2 , 668, 92 );

@@ -25,7 +25,7 @@ public class NewMission : MonoBehaviour
 	{
 		if(gameConfigs.mee)
 					gameConfigs.mee.hideGplusBar();
-		GuiTextureSizer(BG, 1280, 800);
+		GuiTextureSizer(BG, buildTexPageWidth, buildTexPageHeight);
 		
 		
 		for (int i = 0; i < Level.Length; i ++)

@@ -23,7 +23,7 @@ public class Settings : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		GuiTextureSizer (BG, 1280, 800);
+		GuiTextureSizer (BG, buildTexPageWidth, buildTexPageHeight);
 		GuiTextureSizer (Home,212,64);
 		GuiTextureSizer (Lboard,62,52);
 		GuiTextureSizer (Sound,208,64);
